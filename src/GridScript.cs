@@ -189,8 +189,11 @@ public class GridScript : MonoBehaviour
                 GetComponent<AudioSource>().clip = audioLose;
                 GetComponent<AudioSource>().Play();
 
-                // On this path the record is written without comparing it to the stored value.
-                PlayerPrefs.SetInt("RecordTA", points);
+                // As on the move path, the record is kept only when it is beaten.
+                if (PlayerPrefs.GetInt("RecordTA", 0) < points)
+                {
+                    PlayerPrefs.SetInt("RecordTA", points);
+                }
 
                 Invoke("FinalTA", 1.5f);
             }
@@ -704,7 +707,7 @@ public class GridScript : MonoBehaviour
     /// <summary>
     /// A hint code below 10 points to piece button 0..2. Any other code is row and column counted
     /// from 1, so 23 means pistas[1,2]. The previous marker is switched off before the next one is
-    /// lit. If a move is made after the last hint, indexing goes past the end of the list.
+    /// lit. After the last code the hint mode ends, so the board takes taps again.
     /// </summary>
     public void nextPista()
     {
@@ -718,6 +721,12 @@ public class GridScript : MonoBehaviour
             {
                 pistas[last / 10 - 1, last % 10 - 1].GetComponent<Pista>().setEstado(0);
             }           
+        }
+
+        if (contadorPistas == arrayPistas.Count)
+        {
+            pistaPulsada = false;
+            return;
         }
 
         var next = arrayPistas[contadorPistas];

@@ -147,9 +147,15 @@ public class IAPManager {
 	}
 	
 	public void RestorePurchases() {
+		if (allowPurchases) {
+			GoogleIAB.queryInventory(Constants.androidSkus);
+		} else if (EvntPurchasesNotAllowed != null) {
+			EvntPurchasesNotAllowed();
+		}
 	}
 	
 	private void queryInventorySucceededEvent(List<GooglePurchase> purchases,List<GoogleSkuInfo> skus) {
+		aPurchaseList.Clear();
 		for (int k = 0; k < skus.Count; k++)
 		{
 			Purchases p = new Purchases();

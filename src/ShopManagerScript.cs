@@ -39,7 +39,8 @@ public class ShopManagerScript : MonoBehaviour
 
             for(int i=0;i<EstadoJuego.estadoJuego.managerIAP.aPurchaseList.Count;i++){
                         for( int j=0;j<Constants.androidSkus.Length;j++){
-                            if(EstadoJuego.estadoJuego.managerIAP.aPurchaseList[i].productID==Constants.androidSkus[j]){
+                            if(EstadoJuego.estadoJuego.managerIAP.aPurchaseList[i].productID==Constants.androidSkus[j]
+                                && EstadoJuego.estadoJuego.managerIAP.aPurchaseList[i].purchaseState==GooglePurchase.GooglePurchaseState.Purchased){
                                 if(j==0){
                                     PlayerPrefs.SetInt("Pistas",10);
                                 }else if(j==1){
@@ -53,6 +54,7 @@ public class ShopManagerScript : MonoBehaviour
             }
 
             Preferences.setReadedInApps();
+            botonesActivados = true;
 
     }
 
