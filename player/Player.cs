@@ -56,9 +56,9 @@ public class Player
                 return "unknown command: " + line + " (press, tap, key escape, wait, show, quit)";
         }
         if (reply.StartsWith("no ")) return reply;
-        string scene = Host.Scene;
+        int loaded = Host.ScenesLoaded;
         Host.Frame();
-        if (Host.Scene != scene) Host.Frame();
+        if (Host.ScenesLoaded != loaded) Host.Frame();
         Finished = Host.QuitRequested;
         return reply;
     }

@@ -9,14 +9,15 @@ public static class Program
         Host.Echo = Console.WriteLine;
         Player player = new Player(args.Length > 0 ? args[0] : "player.prefs.json");
         Console.WriteLine("scene: " + Host.Scene);
-        string scene = Host.Scene;
+        int loaded = Host.ScenesLoaded;
         string line;
         while (!player.Finished && (line = Console.ReadLine()) != null)
         {
             if (Console.IsInputRedirected) Console.WriteLine("> " + line);
             string reply = player.Execute(line);
             if (reply != "") Console.WriteLine(reply);
-            if (Host.Scene != scene) Console.WriteLine("scene: " + (scene = Host.Scene));
+            if (Host.ScenesLoaded != loaded) Console.WriteLine("scene: " + Host.Scene);
+            loaded = Host.ScenesLoaded;
         }
     }
 }

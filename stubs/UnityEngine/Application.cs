@@ -93,7 +93,7 @@ namespace UnityEngine
             calls.Add((methodName, args));
             if (methodName == "startActivity" && args.Length > 0 && args[0] is AndroidJavaObject intent)
                 Host.Write("startActivity: " + string.Join(" | ",
-                    intent.calls.Select(c => c.method + " " + string.Join(" = ", c.args))));
+                    intent.calls.Select(c => c.method + " " + string.Join(" = ", c.args))).Replace("\n", "\\n"));
         }
     }
 

@@ -35,6 +35,7 @@ namespace UnityEngine
         }
 
         public static string Scene { get; private set; }
+        public static int ScenesLoaded { get; private set; }
         public static bool QuitRequested { get; internal set; }
         public static readonly List<string> Log = new List<string>();
         public static Action<string> Echo;
@@ -225,6 +226,7 @@ namespace UnityEngine
                 if (!go.destroyed && !Root(go).keep) DestroyNow(go);
             int first = objects.Count;
             Scene = name;
+            ScenesLoaded++;
             building = true;
             try
             {
