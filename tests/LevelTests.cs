@@ -69,6 +69,19 @@ public class LevelTests
     }
 
     [Fact]
+    public void AHintedSolveEndsCleanlyAndTheBoardCanBePlayedAgain()
+    {
+        using var game = Level(1);
+        game.Do("tap BotonPista", "press GameManager useHelp");
+        game.Follow(Game.Row(0)[7]);
+        game.Do("wait 1");
+        Assert.True(Game.Shown("cameraWin"));
+        Assert.DoesNotContain(Host.Log, line => line.Contains("Exception"));
+        game.Do("press GameManager reset", "tap CasillaScript i=2 j=2");
+        Assert.NotEqual(Game.Row(0)[0], Game.Board());
+    }
+
+    [Fact]
     public void WithNoHintsLeftUsingOneDoesNothing()
     {
         using var game = Level(1, ("Pistas", 0));

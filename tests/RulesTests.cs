@@ -60,3 +60,39 @@ public class RulesTests
         Assert.Equal(1, free.getCantInt(0));
     }
 }
+
+public class LevelTableTests
+{
+    static readonly int[] Families = { 0, 1, 1, 2, 2, 3, 3, 4, 4, 4, 4, 5, 5, 5, 5 };
+
+    [Fact]
+    public void EveryRowIsClearedByItsHintAndSizesFollowWorldsAndPacks()
+    {
+        string[,] rows = EstadoJuego.estadoJuego.partidas;
+        Assert.Equal(440, rows.GetLength(0));
+        for (int r = 0; r < 440; r++)
+        {
+            int size = r < 120 ? 5 + r / 30 : 5 + (r - 120) / 40 % 4;
+            int[] cells = rows[r, 0].Split(',').Select(int.Parse).ToArray();
+            Assert.Equal(size * size, cells.Length);
+            Assert.All(cells, c => Assert.InRange(c, 0, 4));
+            int[,] board = new int[size, size];
+            for (int k = 0; k < cells.Length; k++) board[k / size, k % size] = cells[k];
+            int[] shapes = { int.Parse(rows[r, 1]), int.Parse(rows[r, 3]), int.Parse(rows[r, 5]) };
+            Assert.Equal(3, shapes.Select(s => Families[s]).Distinct().Count());
+            int[] counts = new int[15];
+            for (int k = 0; k < 3; k++) counts[shapes[k]] = int.Parse(rows[r, 2 + 2 * k]);
+            Assert.All(shapes, s => Assert.True(counts[s] >= 1));
+            Assert.Equal(new[] { 10, 14, 18, 22 }[size - 5], counts.Sum());
+            var game = new Partida(size, shapes[0], shapes[1], shapes[2], board, counts);
+            int selected = shapes[0];
+            foreach (int code in rows[r, 7].Split(',').Select(int.Parse))
+            {
+                if (code < 10) selected = shapes[code];
+                else Assert.True(game.moverPieza(selected, code / 10 - 1, code % 10 - 1), $"row {r}, code {code}");
+            }
+            Assert.All(game.getMatriz().Cast<int>(), c => Assert.Equal(0, c));
+            Assert.Equal(0, game.getCantPiezas());
+        }
+    }
+}
