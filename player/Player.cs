@@ -129,6 +129,7 @@ public class Player
             case Text t: return $" text=\"{t.text?.Replace("\n", "\\n")}\"";
             case TextMesh t: return $" text=\"{t.text?.Replace("\n", "\\n")}\"";
             case Image i: return " color=" + i.color;
+            case Animation a: return a.lastPlayed == null ? "" : " played=" + a.lastPlayed;
             case Animator a: return string.Concat(a.Parameters.Select(p => $" {p.Key}={p.Value}"));
             case AudioSource s: return s.clip == null ? "" : $" clip={s.clip.name} ({(s.isPlaying ? "playing" : "paused")})";
             case MonoBehaviour m:

@@ -77,15 +77,9 @@ namespace GoogleMobileAds.Api
         public event EventHandler<EventArgs> AdLoaded, AdOpened, AdClosing, AdClosed, AdLeftApplication;
         public event EventHandler<AdFailedToLoadEventArgs> AdFailedToLoad;
 
-        public readonly string adUnitId;
-        public readonly AdPosition position;
-        public bool loaded, visible;
+        bool loaded;
 
-        public BannerView(string adUnitId, AdSize adSize, AdPosition position)
-        {
-            this.adUnitId = adUnitId;
-            this.position = position;
-        }
+        public BannerView(string adUnitId, AdSize adSize, AdPosition position) { }
 
         public void LoadAd(AdRequest request)
         {
@@ -96,13 +90,11 @@ namespace GoogleMobileAds.Api
 
         public void Show()
         {
-            visible = loaded;
-            if (visible) Debug.Log("banner shown");
+            if (loaded) Debug.Log("banner shown");
         }
 
         public void Hide()
         {
-            visible = false;
             Debug.Log("banner hidden");
         }
     }
@@ -112,10 +104,9 @@ namespace GoogleMobileAds.Api
         public event EventHandler<EventArgs> AdLoaded, AdOpened, AdClosing, AdClosed, AdLeftApplication;
         public event EventHandler<AdFailedToLoadEventArgs> AdFailedToLoad;
 
-        public readonly string adUnitId;
         bool loaded;
 
-        public InterstitialAd(string adUnitId) => this.adUnitId = adUnitId;
+        public InterstitialAd(string adUnitId) { }
 
         public void LoadAd(AdRequest request)
         {

@@ -113,8 +113,6 @@ namespace UnityEngine
         }
 
         public IReadOnlyList<Component> Components => components;
-
-        public IReadOnlyList<GameObject> Children => children;
     }
 
     public class Component : Object
