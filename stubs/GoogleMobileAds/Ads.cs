@@ -2,7 +2,6 @@
 // as it is asked for, and what the game shows is written to the log ("banner shown", "banner
 // hidden", "interstitial shown").
 using System;
-using System.Collections.Generic;
 using UnityEngine;
 
 namespace GoogleMobileAds.Api
@@ -17,58 +16,26 @@ namespace GoogleMobileAds.Api
         public string Message { get; set; }
     }
 
+    /// <summary>There is no ad network to read the targeting, so the builder keeps none of it.</summary>
     public class AdRequest
     {
         public const string TestDeviceSimulator = "SIMULATOR";
 
-        public readonly List<string> testDevices = new List<string>();
-        public readonly List<string> keywords = new List<string>();
-        public readonly Dictionary<string, string> extras = new Dictionary<string, string>();
-        public Gender gender;
-        public DateTime? birthday;
-        public bool? childDirected;
-
         public class Builder
         {
-            readonly AdRequest request = new AdRequest();
+            public Builder AddTestDevice(string deviceId) => this;
 
-            public Builder AddTestDevice(string deviceId)
-            {
-                request.testDevices.Add(deviceId);
-                return this;
-            }
+            public Builder AddKeyword(string keyword) => this;
 
-            public Builder AddKeyword(string keyword)
-            {
-                request.keywords.Add(keyword);
-                return this;
-            }
+            public Builder SetGender(Gender gender) => this;
 
-            public Builder SetGender(Gender gender)
-            {
-                request.gender = gender;
-                return this;
-            }
+            public Builder SetBirthday(DateTime birthday) => this;
 
-            public Builder SetBirthday(DateTime birthday)
-            {
-                request.birthday = birthday;
-                return this;
-            }
+            public Builder TagForChildDirectedTreatment(bool tagForChildDirectedTreatment) => this;
 
-            public Builder TagForChildDirectedTreatment(bool tagForChildDirectedTreatment)
-            {
-                request.childDirected = tagForChildDirectedTreatment;
-                return this;
-            }
+            public Builder AddExtra(string key, string value) => this;
 
-            public Builder AddExtra(string key, string value)
-            {
-                request.extras[key] = value;
-                return this;
-            }
-
-            public AdRequest Build() => request;
+            public AdRequest Build() => new AdRequest();
         }
     }
 

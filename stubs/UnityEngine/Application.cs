@@ -71,10 +71,9 @@ namespace UnityEngine
     /// <summary>A Java object of the stand-in phone: it keeps the calls made on it.</summary>
     public class AndroidJavaObject
     {
-        public readonly string className;
-        public readonly List<(string method, object[] args)> calls = new List<(string, object[])>();
+        readonly List<(string method, object[] args)> calls = new List<(string, object[])>();
 
-        public AndroidJavaObject(string className, params object[] args) => this.className = className;
+        public AndroidJavaObject(string className, params object[] args) { }
 
         public T GetStatic<T>(string fieldName)
         {
