@@ -562,9 +562,14 @@ public class GridScript : MonoBehaviour
                     else if(modoJuego == 1)
                     {
                         int pTiempo = (int)Time.time - tiempoInicial;
-                        // The best time is read as an int but written as a string under the same
-                        // key.
-                        if (pTiempo < PlayerPrefs.GetInt(EstadoJuego.estadoJuego.codeChallen, 1000))
+                        // The best time is kept as a string under the same key; "-2", "--" or no
+                        // key hold no time, so any time beats them.
+                        int mejorTiempo;
+                        if (!int.TryParse(PlayerPrefs.GetString(EstadoJuego.estadoJuego.codeChallen, "-2"), out mejorTiempo) || mejorTiempo < 0)
+                        {
+                            mejorTiempo = 1000;
+                        }
+                        if (pTiempo < mejorTiempo)
                         {
                             if (pistaPulsada)
                             {

@@ -563,7 +563,7 @@ public class Partida {
         for(int i = 0; i < cant; i++) {
             vectorPiezas[i] = pieza;
         }
-        piezas[pieza] += 10;
+        piezas[pieza] += cant;
         introducirPiezas(vectorPiezas);
     }
 

@@ -38,6 +38,10 @@ public class ChallengeTests
         game.Follow(Game.Row(121)[7]);
         Assert.Equal("ChallengeScene", Host.Scene);
         Assert.Equal("--", PlayerPrefs.GetString("ce51", null));
+
+        game.Do("press SpecialManager ChangeLevel 1", "wait 1", "press SpecialManager changeToScene 1", "wait 2");
+        game.Follow(Game.Row(120)[7]);
+        Assert.Equal("0", PlayerPrefs.GetString("ce50", null));
     }
 
     [Fact]
