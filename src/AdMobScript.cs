@@ -12,6 +12,13 @@ public class AdMobScript : MonoBehaviour
         this.RequestBanner();
         this.RequestInterstitial();	
     }
+
+    // The native banner and interstitial outlive this script, so they are released with it.
+    void OnDestroy()
+    {
+        this.bannerView.Destroy();
+        this.interstitial.Destroy();
+    }
     private void RequestBanner()
     {
 #if UNITY_EDITOR
@@ -168,6 +175,9 @@ public class AdMobScript : MonoBehaviour
     public void HandleInterstitialClosed(object sender, EventArgs args)
     {
         MonoBehaviour.print("HandleInterstitialClosed event received");
+        // An interstitial is shown once, so a new one is loaded for the next call.
+        this.interstitial.Destroy();
+        this.RequestInterstitial();
     }
 
     // Called when the ad click caused the user to leave the application.

@@ -12,6 +12,7 @@ public class MapManager : MonoBehaviour {
 	public AudioClip audioStartRosa;
 	public AudioClip audioStartRojo;
 	private AudioClip inicio;
+	private static MapManager anterior;	//The copy kept from the last visit to the map.
 	
 	// Use this for initialization
 	private void Awake(){
@@ -34,6 +35,10 @@ public class MapManager : MonoBehaviour {
 		}else{
 			GameObject.Find("Musica").GetComponent<AudioSource>().Pause();
 		}
+		if (anterior != null){
+			Destroy (anterior.gameObject);
+		}
+		anterior = this;
 		DontDestroyOnLoad (this.gameObject);
 		
 	}

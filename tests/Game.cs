@@ -54,7 +54,7 @@ sealed class Game : IDisposable
 
     public static string Header => Get<Cabecera>().numFicha.GetComponent<TextMesh>().text;
 
-    public static string LastBanner => Host.Log.Last(line => line.StartsWith("banner"));
+    public static string LastBanner => Host.Log.Last(line => line is "banner shown" or "banner hidden");
 
     public static string[] Row(int row) => Enumerable.Range(0, 8).Select(c => EstadoJuego.estadoJuego.partidas[row, c]).ToArray();
 

@@ -18,6 +18,9 @@ public class MenuTests
             EstadoJuego.estadoJuego.managerIAP.aPurchaseList.Select(p => p.productID));
         Assert.Equal("banner shown", Game.LastBanner);
         Assert.Equal("Music on", Game.Text("textoMusica"));
+        game.Do("press MenuManager startMapa", "key escape");
+        Assert.Equal("banner shown", Game.LastBanner);
+        Assert.Single(Host.Log, "banner destroyed");
     }
 
     [Fact]

@@ -1,6 +1,6 @@
 // Stand-in for the Google Mobile Ads plugin: there is no ad network, so an ad is loaded as soon
 // as it is asked for, and what the game shows is written to the log ("banner shown", "banner
-// hidden", "interstitial shown").
+// hidden", "banner destroyed", "interstitial shown").
 using System;
 using UnityEngine;
 
@@ -64,6 +64,12 @@ namespace GoogleMobileAds.Api
         {
             Debug.Log("banner hidden");
         }
+
+        public void Destroy()
+        {
+            loaded = false;
+            Debug.Log("banner destroyed");
+        }
     }
 
     public class InterstitialAd
@@ -86,6 +92,11 @@ namespace GoogleMobileAds.Api
         public void Show()
         {
             if (loaded) Debug.Log("interstitial shown");
+        }
+
+        public void Destroy()
+        {
+            loaded = false;
         }
     }
 }
