@@ -345,14 +345,14 @@ public class GridScript : MonoBehaviour
         // The three piece buttons sit at fixed x offsets of -1.81, 0 and 1.81, placed 1.04 above
         // the bottom edge of the view. onPistaPulsada places its hint markers at these same
         // positions.
-        fichas[0] = Instantiate(ficha, new Vector2(-1.81f, tableroAlto/-2f + 1.04f), Quaternion.identity) as GameObject;
+        fichas[0] = Instantiate(ficha, new Vector2(-1.81f, tableroAlto/-2f + 1.04f), Quaternion.identity);
         FichaScript fs = fichas[0].GetComponent<FichaScript>();
         fs.num = 0;
-        fichas[1] = Instantiate(ficha, new Vector2( 0f, tableroAlto/-2f + 1.04f), Quaternion.identity) as GameObject;
+        fichas[1] = Instantiate(ficha, new Vector2( 0f, tableroAlto/-2f + 1.04f), Quaternion.identity);
         fs = fichas[1].GetComponent<FichaScript>();
         fs.num = 1;
 
-        fichas[2] = Instantiate(ficha, new Vector2( 1.81f, tableroAlto/-2f + 1.04f), Quaternion.identity) as GameObject;
+        fichas[2] = Instantiate(ficha, new Vector2( 1.81f, tableroAlto/-2f + 1.04f), Quaternion.identity);
         fs = fichas[2].GetComponent<FichaScript>();
         fs.num = 2;
 
@@ -363,7 +363,7 @@ public class GridScript : MonoBehaviour
                 // Screen column i maps to board column i, and screen row j, counting from the
                 // bottom, maps to board row n-1-j. This keeps board row 0 at the top. The hint
                 // overlay uses the same formula.
-                tablero[tamanyoTablero - j - 1, i] = Instantiate(cell, new Vector2((i * anchoCasilla - tableroAncho / 2) + anchoCasilla / 2 + 0.25f, j * anchoCasilla + anchoCasilla + 0.33f - tableroAncho / 2), Quaternion.identity) as GameObject;
+                tablero[tamanyoTablero - j - 1, i] = Instantiate(cell, new Vector2((i * anchoCasilla - tableroAncho / 2) + anchoCasilla / 2 + 0.25f, j * anchoCasilla + anchoCasilla + 0.33f - tableroAncho / 2), Quaternion.identity);
                 CasillaScript cs = tablero[tamanyoTablero - j - 1, i].GetComponent<CasillaScript>();
                 cs.i = tamanyoTablero - j - 1;
                 cs.j = i;
@@ -667,7 +667,7 @@ public class GridScript : MonoBehaviour
         {
             for (int j = 0; j < tamanyoTablero; j++)
             {
-                pistas[tamanyoTablero - j - 1, i] = Instantiate(casillaPista, new Vector2((i * anchoCasilla - tableroAncho / 2) + anchoCasilla / 2 + 0.25f, j * anchoCasilla + anchoCasilla + 0.33f - tableroAncho / 2), Quaternion.identity) as GameObject;
+                pistas[tamanyoTablero - j - 1, i] = Instantiate(casillaPista, new Vector2((i * anchoCasilla - tableroAncho / 2) + anchoCasilla / 2 + 0.25f, j * anchoCasilla + anchoCasilla + 0.33f - tableroAncho / 2), Quaternion.identity);
                 Pista p = pistas[tamanyoTablero - j - 1, i].GetComponent<Pista>();
                 p.estado = 0;
             }
@@ -675,13 +675,13 @@ public class GridScript : MonoBehaviour
 
         casillaPista.transform.localScale = new Vector3(1.5f, 1.5f, transform.localScale.z);
         pistasFichas = new GameObject[3];
-        pistasFichas[0] = Instantiate(casillaPista, new Vector2(-1.81f, tableroAlto / -2f + 1.04f), Quaternion.identity) as GameObject;
+        pistasFichas[0] = Instantiate(casillaPista, new Vector2(-1.81f, tableroAlto / -2f + 1.04f), Quaternion.identity);
         Pista pf = pistasFichas[0].GetComponent<Pista>();
         pf.estado = 0;
-        pistasFichas[1] = Instantiate(casillaPista, new Vector2(0f, tableroAlto / -2f + 1.04f), Quaternion.identity) as GameObject;
+        pistasFichas[1] = Instantiate(casillaPista, new Vector2(0f, tableroAlto / -2f + 1.04f), Quaternion.identity);
         pf = pistasFichas[1].GetComponent<Pista>();
         pf.estado = 0;
-        pistasFichas[2] = Instantiate(casillaPista, new Vector2(1.81f, tableroAlto / -2f + 1.04f), Quaternion.identity) as GameObject;
+        pistasFichas[2] = Instantiate(casillaPista, new Vector2(1.81f, tableroAlto / -2f + 1.04f), Quaternion.identity);
         pf = pistasFichas[2].GetComponent<Pista>();
         pf.estado = 0;
 

@@ -161,8 +161,7 @@ public class IAPManager {
 			Purchases p = new Purchases();
 			p.id = k;
 			
-			long result = skus[k].priceAmountMicros;
-			p.price = ((float)result)/1000000f;
+			p.price = skus[k].priceAmountMicros/1000000f;
 			p.priceLbl = skus[k].price;
 			p.priceWithCurrencyCode = skus[k].price;
 

@@ -6,8 +6,6 @@ public class Pista : MonoBehaviour
 
     private Animator animator;
 
-    public Pista() { }
-
     private void Awake()
     {
         animator = GetComponent<Animator>();
