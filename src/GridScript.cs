@@ -166,17 +166,17 @@ public class GridScript : MonoBehaviour
     {
         bool siono = true;
         float time30 = Time.time;
-        float wale = 5f;
+        float intervalo = 5f;
 
         while (siono)
         {
             if (Time.time - time30 >= 30f)
             {
                 time30 = Time.time;
-                wale -= 0.25f;
+                intervalo -= 0.25f;
             }
 
-            yield return new WaitForSeconds(wale);
+            yield return new WaitForSeconds(intervalo);
             contOleadas++;
 
             // fliparPartida is called with 4, and the board is redrawn before fin is checked, so

@@ -111,7 +111,7 @@ public class MapManager : MonoBehaviour {
 		string time = string.Empty;
 		time += PlayerPrefs.GetInt("t"+num.ToString(),50).ToString();
 		
-		string subjetc = "Kill Blocks";
+		string subject = "Kill Blocks";
 		string idioma1 = string.Empty;
 		string idioma2 = string.Empty;
 		string idioma3 = string.Empty;
@@ -135,7 +135,7 @@ public class MapManager : MonoBehaviour {
 
 		intentObject.Call<AndroidJavaObject>("setAction", intentClass.GetStatic<string>("ACTION_SEND"));
 		intentObject.Call<AndroidJavaObject>("setType", "text/plain");
-		intentObject.Call<AndroidJavaObject> ("putExtra", intentClass.GetStatic<string>("EXTRA_SUBJECT"), subjetc);
+		intentObject.Call<AndroidJavaObject> ("putExtra", intentClass.GetStatic<string>("EXTRA_SUBJECT"), subject);
 		intentObject.Call<AndroidJavaObject> ("putExtra", intentClass.GetStatic<string>("EXTRA_TEXT"), message);
 
 		AndroidJavaClass unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
